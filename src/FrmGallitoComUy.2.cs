@@ -10,6 +10,7 @@ namespace Obsalin
     using Sunny.UI;
 
     using WebView2.DevTools.Dom;
+    using HtmlElement = WebView2.DevTools.Dom.HtmlElement;
 
     using static App;
 

@@ -1,36 +1,164 @@
 using AngleSharp.Dom;
 using Microsoft.Web.WebView2.Core;
-using Serenity.Services;
 using Sunny.UI;
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
-using Z.ExtensionMethods;
+using WebView2.DevTools.Dom;
 
 namespace Obsalin
 {
     public partial class FrmGallitoComUy : FrmWithCallBack
 	{
+        private const int ToolId = 24;
+        private const string ToolCode = "GALLITO";
+        private const string selContainerList = "//div[@id='grillaavisos']";
+        private const string selPhone = "//a[starts-with(@href,'tel:')]";
+        private const string id_li_s_container_row_can_i_v = "XpathList";
+        private const string XpathCard518669 = "XpathCard";
+        private const string XpathView3725 = "XpathView";
+        private const string t_http_s_testfamosa_com_v_i_p_scrape_image_attribute_data = "StorageUrl";
+        private const string get_process_description = "StorageDesc";
+        private const string IsDevelopment_76728 = id_li_s_container_row_can_i_v;
+        private const string IsDevelopment_174 = "./article[contains(@class,'aviso')]";
+        private const string IsDevelopment_9 = XpathCard518669;
+        private const string IsDevelopment_1316 = ".//a[@href]";
+        private const string IsDevelopment_100662 = XpathView3725;
+        private const string IsDevelopment_77 = "//ul[contains(@class,'paginacion')]";
+        private const string IsDevelopment_1290 = t_http_s_testfamosa_com_v_i_p_scrape_image_attribute_data;
+        private const string IsDevelopment_37 = "./li[contains(@class,'active')]";
+        private const string IsDevelopment_357 = get_process_description;
+        private const string IsDevelopment_5 = "./li/a[normalize-space()='{page}']";
+        private const string follow_24126 = "{page}";
+        private const string follow_24128 = "{page}";
+        private const string follow_18251 = "href";
+        private const string follow_8820 = "e => e.scrollIntoView()";
+        private const string follow_28796 = "e => e.scrollIntoView()";
+        private const string follow_3203 = "e => e.click()";
+        private const string follow_14172 = "e => e.textContent.trim()";
+        private const string follow_22259 = "gallito.com.uy";
+        private const string follow_4228 = "Page {0}: {1} ads, {2} targets";
+        private const string follow_29530 = "Scrape stopped at step {0}: {1}";
+        private const string follow_10384 = "Ad already in the targets";
+        private const string follow_1748 = "NoResult";
+        private const string follow_11774 = "Duplicate";
+        private const string follow_12045 = "Page";
+        private const string follow_26909 = "LastPage";
+        private const string follow_2921 = "Error";
+
+        public FrmGallitoComUy(AppSession session)
+        {
+            InitializeComponent();
+            Session = session;
+            Result.Datas = new BindingList<Lead>(Session.Results);
+        }
+
+        private async void FrmGallitoComUy_Load(object sender, EventArgs e)
+        {
+            await Browser.EnsureCoreWebView2Async();
+            Driver = await Browser.CoreWebView2.CreateDevToolsContextAsync();
+            BtnProses.Enabled = true;
+            BtnContinue.Visible = TargetsLeft().Count > 0;
+        }
+
+        private async void BtnProses_Click(object sender, EventArgs e)
+        {
+            if (Session.IsProcessing)
+            {
+                OnStopScroll();
+                return;
+            }
+            LoadFilter();
+            Session.Category = Category.Text;
+            Session.TargetLimit = (int)LimitResults.Value;
+            SetProcessing();
+            Waiting.Visible = true;
+            TimerWaiting.Start();
+            Browser.CoreWebView2.Navigate(Session.Category);
+            await Scrape();
+            if (Session.IsProcessing) GetDetail();
+        }
+
+        private void BtnContinue_Click(object sender, EventArgs e)
+        {
+            ContinueProcess();
+        }
+
+        private void BtnOtherOptions_Click(object sender, EventArgs e)
+        {
+            using var frm = new FrmGallitoComUySetting(Session);
+            frm.ShowDialog(this);
+        }
+
+        private void TimerWaiting_Tick(object sender, EventArgs e)
+        {
+            StopProcess();
+        }
+
+        private void StopScrape()
+        {
+            OnStopScroll();
+        }
+
+        private List<LeadTarget> TargetsLeft()
+        {
+            return Session.Targets.Where(x => !Session.Results.Any(r => r.ExtId == x.ExtId)).ToList();
+        }
+
+        private async void GetDetail()
+        {
+            List<LeadTarget> targets = TargetsLeft();
+            Progres.Value = 0;
+            Progres.Maximum = targets.Count;
+            foreach (LeadTarget target in targets)
+            {
+                if (!Session.IsProcessing) return;
+                Browser.CoreWebView2.Navigate(target.Url);
+                await Task.Delay(new RandomGenerator().RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax) * 1000);
+                var phoneLink = await Driver.FindElementSafe(selPhone, true);
+                string phone = phoneLink is null ? "" : await phoneLink.EvaluateFunctionAsync<string>(follow_14172);
+                if (Session.Cfg.IsSaveOnlyHasPhone && phone == "")
+                {
+                    Session.JmlIgnored += 1;
+                }
+                else
+                {
+                    Result.Datas.Add(new Lead { ExtId = target.ExtId, Name = target.Name, Url = target.Url, Phone = phone });
+                    Session.JmlInsert += 1;
+                }
+                UpdateProcessBar();
+            }
+            if (Session.IsProcessing) OnStopScroll();
+        }
+
         private void ContinueProcess()
         {
             this.BtnContinue.Visible = false;
             if (Session.LastProcess == Module1.SERT("", 459640892))
             {
-                this.Category.Enabled = false;
-                this.LimitResults.Enabled = false;
-                this.SaveToList.Enabled = false;
-                this.BtnOtherOptions.Enabled = false;
-                this.BtnActions.Enabled = false;
-                this.Progres.Visible = true;
-                this.BtnExportToExcel.Visible = false;
-                Session.IsProcessing = true;
-                Session.IsStopScroll = true;
-                this.BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
-                this.BtnProses.Enabled = true;
-                this.timerSaveSetting.Enabled = true;
-                this.timerSaveToDb.Enabled = true;
+                SetProcessing();
                 GetDetail();
             }
+        }
+
+        private void SetProcessing()
+        {
+            this.Category.Enabled = false;
+            this.LimitResults.Enabled = false;
+            this.SaveToList.Enabled = false;
+            this.BtnOtherOptions.Enabled = false;
+            this.BtnActions.Enabled = false;
+            this.Progres.Visible = true;
+            this.BtnExportToExcel.Visible = false;
+            Session.IsProcessing = true;
+            Session.IsStopScroll = true;
+            this.BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
+            this.BtnProses.Enabled = true;
+            this.timerSaveSetting.Enabled = true;
+            this.timerSaveToDb.Enabled = true;
         }
 
         private void StopProcess()
