@@ -1,6 +1,7 @@
 using System;
 using System.IO;
-using System.Threading.Tasks;
+using System.Linq;
+using System.Windows.Forms;
 using Obsalin;
 using Sunny.UI;
 using Xunit;
@@ -11,12 +12,16 @@ namespace Tests
     {
         private static void Open(AppSession session, Action<FrmGallitoComUySetting> act)
         {
-            Ui.Run(() =>
+            Ui.Run(async () =>
             {
-                using var form = new FrmGallitoComUySetting(session);
-                form.Show();
+                using var main = new FrmGallitoComUy(session);
+                main.Show();
+                main.BeginInvoke(new Action(Ui.Get<UISymbolButton>(main, "BtnOtherOptions").PerformClick));
+                await Ui.Until(() => Application.OpenForms.Count > 1);
+                var form = Application.OpenForms.OfType<FrmGallitoComUySetting>().Single();
                 act(form);
-                return Task.CompletedTask;
+                if (form.Visible) form.Close();
+                await Ui.Until(() => Application.OpenForms.Count == 1);
             });
         }
 
@@ -38,6 +43,7 @@ namespace Tests
                 Box(form, "IntervalDetailMax").Text = "9";
                 Box(form, "FilterUrls").Text = "*.png";
                 Ui.Get<UISymbolButton>(form, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
             });
 
             Assert.Equal(("bob", 2, 9, "*.png"), (session.Cfg.Username, session.Cfg.IntervalListMin, session.Cfg.IntervalDetailMax, session.Cfg.FilterUrls));
