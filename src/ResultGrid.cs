@@ -5,12 +5,10 @@ namespace Obsalin
 {
     public class ResultGrid : DataGridView
     {
-        private BindingList<Lead> datas = new();
-
         public BindingList<Lead> Datas
         {
-            get => datas;
-            set => DataSource = datas = value;
+            get => (BindingList<Lead>)DataSource;
+            set => DataSource = value;
         }
     }
 }
