@@ -80,7 +80,7 @@ namespace Obsalin
                             I = 6;
 
                             I = 7;
-                            if (!string.IsNullOrEmpty(Name))
+                            if (links.Length > 0 && !string.IsNullOrEmpty(Result.Url))
                             {
                                 I = 8;
                                 string ExtId = Result.Url;

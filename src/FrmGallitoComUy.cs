@@ -199,7 +199,7 @@ namespace Obsalin
             this.BtnExportToExcel.Visible = this.Result.Datas.Count > 0;
             this.timerSaveSetting.Enabled = false;
             this.timerSaveToDb.Enabled = false;
-            Session.LastUpdate = DateTime.Now;
+            Session.LastUpdate = DateTime.UtcNow;
             SaveSession(false);
         }
 
