@@ -21,25 +21,25 @@ namespace Obsalin
         protected override async Task Scrape()
         {
             int I = 0;
-            DataList Result = new();
+            DataList ad = new();
             try
             {
                 while (true)
                 {
                     if (IsDevelopment)
                     {
-                        IsiListKode(ToolId, 201, IsDevelopment_76728, IsDevelopment_174);
-                        IsiListKode(ToolId, 201, IsDevelopment_9, IsDevelopment_1316);
-                        IsiListKode(ToolId, 201, IsDevelopment_100662, IsDevelopment_77);
-                        IsiListKode(ToolId, 201, IsDevelopment_1290, IsDevelopment_37);
-                        IsiListKode(ToolId, 201, IsDevelopment_357, IsDevelopment_5);
+                        IsiListKode(ToolId, 201, KeyXpathList, CardXpath);
+                        IsiListKode(ToolId, 201, KeyXpathCardLink, CardLinkXpath);
+                        IsiListKode(ToolId, 201, KeyXpathPager, PagerXpath);
+                        IsiListKode(ToolId, 201, KeyXpathActivePage, ActivePageXpath);
+                        IsiListKode(ToolId, 201, KeyXpathPageLink, PageLinkXpath);
                     }
 
-                    string XpathList = ProsesCode(ToolId, id_li_s_container_row_can_i_v);
-                    string XpathCard = ProsesCode(ToolId, XpathCard518669);
-                    string XpathView = ProsesCode(ToolId, XpathView3725);
-                    string StorageUrl = ProsesCode(ToolId, t_http_s_testfamosa_com_v_i_p_scrape_image_attribute_data);
-                    string StorageDesc = ProsesCode(ToolId, get_process_description);
+                    string XpathList = ProsesCode(ToolId, KeyXpathList);
+                    string XpathCardLink = ProsesCode(ToolId, KeyXpathCardLink);
+                    string XpathPager = ProsesCode(ToolId, KeyXpathPager);
+                    string XpathActivePage = ProsesCode(ToolId, KeyXpathActivePage);
+                    string XpathPageLink = ProsesCode(ToolId, KeyXpathPageLink);
 
                     await Task.Delay(3000);
                     I = 2;
@@ -56,41 +56,37 @@ namespace Obsalin
                     if (cards.Length == 0)
                     {
                         StopScrape();
-                        AddLog(Sunny.UI.BaseConfig<CT>.Current.NoResultStop, follow_1748, true);
+                        AddLog(Sunny.UI.BaseConfig<CT>.Current.NoResultStop, TagNoResult, true);
                         ShowWarningDialog(Sunny.UI.BaseConfig<CT>.Current.NoResultStop, false);
                         return;
                     }
 
                     I = 4;
-                    foreach ((HtmlElement items, int index) in cards.Select((items, index) => (items, index)))
+                    foreach (HtmlElement card in cards)
                     {
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
-                            await items.EvaluateFunctionAsync(follow_8820);
+                            await card.EvaluateFunctionAsync(JsScrollIntoView);
                             I = 5;
-                            HtmlElement[] links = await items.XPathAsync(XpathCard);
+                            HtmlElement[] links = await card.XPathAsync(XpathCardLink);
                             if (links.Length > 0)
                             {
-                                HtmlElement? link = links.First();
-                                string? urlScraping = await link.GetAttributeAsync(follow_18251);
-                                Result.Url = urlScraping;
-                                Result.Name = follow_22259;
+                                ad.Url = await links.First().GetAttributeAsync(AttrHref);
+                                ad.Name = SiteName;
                             }
 
-                            I = 6;
-
                             I = 7;
-                            if (links.Length > 0 && !string.IsNullOrEmpty(Result.Url))
+                            if (links.Length > 0 && !string.IsNullOrEmpty(ad.Url))
                             {
                                 I = 8;
-                                string ExtId = Result.Url;
+                                string ExtId = ad.Url;
                                 if (Session.Targets.Where(x => x.ExtId == ExtId).Count() == 0)
                                 {
-                                    Session.Targets.Add(new LeadTarget(ExtId, Result.Name, Result.Url, ToolCode, Session.SearchKeyword));
+                                    Session.Targets.Add(new LeadTarget(ExtId, ad.Name, ad.Url, ToolCode, Session.SearchKeyword));
                                 }
                                 else
                                 {
-                                    AddLog(follow_10384, follow_11774, true);
+                                    AddLog(LogDuplicate, TagDuplicate, true);
                                 }
                             }
                         }
@@ -99,14 +95,14 @@ namespace Obsalin
                     I = 9;
                     if (Session.IsDebug)
                     {
-                        AddLog(string.Format(follow_4228, Session.Page, cards.Length, Session.Targets.Count), follow_12045, true);
+                        AddLog(string.Format(LogPageFormat, Session.Page, cards.Length, Session.Targets.Count), TagPage, true);
                     }
 
                     I = 10;
-                    HtmlElement? pager = await Driver.FindElementSafe(XpathView, true);
+                    HtmlElement? pager = await Driver.FindElementSafe(XpathPager, true);
                     if (pager is null)
                     {
-                        AddLog(Sunny.UI.BaseConfig<CT>.Current.LimitResults, follow_26909, true);
+                        AddLog(Sunny.UI.BaseConfig<CT>.Current.LimitResults, TagLastPage, true);
                         break;
                     }
 
@@ -117,47 +113,42 @@ namespace Obsalin
                     }
 
                     I = 12;
-                    HtmlElement[] pageItems = await pager.XPathAsync(StorageUrl);
+                    HtmlElement[] pageItems = await pager.XPathAsync(XpathActivePage);
                     if (pageItems.Length == 0)
                     {
                         break;
                     }
 
                     I = 13;
-                    HtmlElement currentPage = pageItems.First();
-                    string pageNumber = await currentPage.EvaluateFunctionAsync<string>(follow_14172, pageItems.First());
+                    string pageNumber = await pageItems.First().EvaluateFunctionAsync<string>(JsText);
                     I = 14;
-                    int limit = int.Parse(pageNumber) + 1;
-                    pageNumber = limit.ToString();
+                    pageNumber = (int.Parse(pageNumber) + 1).ToString();
                     I = 15;
-                    if (StorageDesc.Contains(follow_24126))
+                    if (XpathPageLink.Contains(PagePlaceholder))
                     {
-                        StorageDesc = StorageDesc.Replace(follow_24128, pageNumber);
+                        XpathPageLink = XpathPageLink.Replace(PagePlaceholder, pageNumber);
                     }
 
-                    HtmlElement[] nextPageItems = await pager.XPathAsync(StorageDesc);
+                    HtmlElement[] nextPageItems = await pager.XPathAsync(XpathPageLink);
                     if (nextPageItems.Length > 0)
                     {
                         I = 16;
                         HtmlElement nextPage = nextPageItems.First();
-                        await nextPage.EvaluateFunctionAsync(follow_28796);
-                        var ret = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                        await Task.Delay(ret * 1000);
-                        HtmlElement nextPageLink = nextPageItems.First();
-                        await nextPageLink.EvaluateFunctionAsync(follow_3203);
-                        var ret2 = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                        await Task.Delay(ret2 * 1000);
+                        await nextPage.EvaluateFunctionAsync(JsScrollIntoView);
+                        await Task.Delay(new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax) * 1000);
+                        await nextPage.EvaluateFunctionAsync(JsClick);
+                        await Task.Delay(new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax) * 1000);
                         Session.Page += 1;
                         continue;
                     }
 
-                    AddLog(Sunny.UI.BaseConfig<CT>.Current.LimitResults, follow_26909, true);
+                    AddLog(Sunny.UI.BaseConfig<CT>.Current.LimitResults, TagLastPage, true);
                     break;
                 }
             }
             catch (Exception ex)
             {
-                AddLog(string.Format(follow_29530, I, ex.Message), follow_2921, true);
+                AddLog(string.Format(LogErrorFormat, I, ex.Message), TagError, true);
             }
         }
     }

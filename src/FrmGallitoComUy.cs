@@ -17,37 +17,30 @@ namespace Obsalin
         private const string ToolCode = "GALLITO";
         private const string selContainerList = "//div[@id='grillaavisos']";
         private const string selPhone = "//a[starts-with(@href,'tel:')]";
-        private const string id_li_s_container_row_can_i_v = "XpathList";
-        private const string XpathCard518669 = "XpathCard";
-        private const string XpathView3725 = "XpathView";
-        private const string t_http_s_testfamosa_com_v_i_p_scrape_image_attribute_data = "StorageUrl";
-        private const string get_process_description = "StorageDesc";
-        private const string IsDevelopment_76728 = id_li_s_container_row_can_i_v;
-        private const string IsDevelopment_174 = "./article[contains(@class,'aviso')]";
-        private const string IsDevelopment_9 = XpathCard518669;
-        private const string IsDevelopment_1316 = ".//a[@href]";
-        private const string IsDevelopment_100662 = XpathView3725;
-        private const string IsDevelopment_77 = "//ul[contains(@class,'paginacion')]";
-        private const string IsDevelopment_1290 = t_http_s_testfamosa_com_v_i_p_scrape_image_attribute_data;
-        private const string IsDevelopment_37 = "./li[contains(@class,'active')]";
-        private const string IsDevelopment_357 = get_process_description;
-        private const string IsDevelopment_5 = "./li/a[normalize-space()='{page}']";
-        private const string follow_24126 = "{page}";
-        private const string follow_24128 = "{page}";
-        private const string follow_18251 = "href";
-        private const string follow_8820 = "e => e.scrollIntoView()";
-        private const string follow_28796 = "e => e.scrollIntoView()";
-        private const string follow_3203 = "e => e.click()";
-        private const string follow_14172 = "e => e.textContent.trim()";
-        private const string follow_22259 = "gallito.com.uy";
-        private const string follow_4228 = "Page {0}: {1} ads, {2} targets";
-        private const string follow_29530 = "Scrape stopped at step {0}: {1}";
-        private const string follow_10384 = "Ad already in the targets";
-        private const string follow_1748 = "NoResult";
-        private const string follow_11774 = "Duplicate";
-        private const string follow_12045 = "Page";
-        private const string follow_26909 = "LastPage";
-        private const string follow_2921 = "Error";
+        private const string KeyXpathList = "XpathList";
+        private const string KeyXpathCardLink = "XpathCardLink";
+        private const string KeyXpathPager = "XpathPager";
+        private const string KeyXpathActivePage = "XpathActivePage";
+        private const string KeyXpathPageLink = "XpathPageLink";
+        private const string CardXpath = "./article[contains(@class,'aviso')]";
+        private const string CardLinkXpath = ".//a[@href]";
+        private const string PagerXpath = "//ul[contains(@class,'paginacion')]";
+        private const string ActivePageXpath = "./li[contains(@class,'active')]";
+        private const string PageLinkXpath = "./li/a[normalize-space()='{page}']";
+        private const string PagePlaceholder = "{page}";
+        private const string AttrHref = "href";
+        private const string JsScrollIntoView = "e => e.scrollIntoView()";
+        private const string JsClick = "e => e.click()";
+        private const string JsText = "e => e.textContent.trim()";
+        private const string SiteName = "gallito.com.uy";
+        private const string LogPageFormat = "Page {0}: {1} ads, {2} targets";
+        private const string LogErrorFormat = "Scrape stopped at step {0}: {1}";
+        private const string LogDuplicate = "Ad already in the targets";
+        private const string TagNoResult = "NoResult";
+        private const string TagDuplicate = "Duplicate";
+        private const string TagPage = "Page";
+        private const string TagLastPage = "LastPage";
+        private const string TagError = "Error";
 
         public FrmGallitoComUy(AppSession session)
         {
@@ -119,7 +112,7 @@ namespace Obsalin
                 Browser.CoreWebView2.Navigate(target.Url);
                 await Task.Delay(new RandomGenerator().RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax) * 1000);
                 var phoneLink = await Driver.FindElementSafe(selPhone, true);
-                string phone = phoneLink is null ? "" : await phoneLink.EvaluateFunctionAsync<string>(follow_14172);
+                string phone = phoneLink is null ? "" : await phoneLink.EvaluateFunctionAsync<string>(JsText);
                 if (Session.Cfg.IsSaveOnlyHasPhone && phone == "")
                 {
                     Session.JmlIgnored += 1;
