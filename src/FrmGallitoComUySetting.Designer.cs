@@ -57,7 +57,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;
             BtnReset.Click += BtnReset_Click;
             btnOK.Click += btnOK_Click;
-            Load += FrmIndonesiaypComSetting_Load;
+            Load += FrmGallitoComUySetting_Load;
             ClientSize = new Size(560, 506);
             Controls.Add(Tab1);
             Name = "FrmGallitoComUySetting";
