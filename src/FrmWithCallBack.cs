@@ -19,10 +19,10 @@ namespace Obsalin
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, code + ".json");
         }
 
-        protected void AddLog(string message, string tag, bool flag)
+        protected void AddLog(string message, string tag, bool isDebug)
         {
             Session.Logs.Add(new Log { Time = DateTime.Now, Tag = tag, Message = message });
-            if (flag) App.Debug(message, tag);
+            if (isDebug) App.Debug(message, tag);
         }
 
         protected void SaveSession(bool isDebug)
