@@ -131,13 +131,11 @@ namespace WebView2.DevTools.Dom
 
         internal static HtmlElement[] Wrap(IElementHandle[] handles) => handles.Select(h => new HtmlElement(h)).ToArray();
 
-        private static object[] Unwrap(object[] args) => args.Select(a => a is HtmlElement e ? e.handle : a).ToArray();
-
         public async Task<HtmlElement[]> XPathAsync(string xpath) => Wrap(await handle.QuerySelectorAllAsync("xpath/" + xpath));
 
-        public Task EvaluateFunctionAsync(string script, params object[] args) => handle.EvaluateFunctionAsync(script, Unwrap(args));
+        public Task EvaluateFunctionAsync(string script) => handle.EvaluateFunctionAsync(script);
 
-        public Task<T> EvaluateFunctionAsync<T>(string script, params object[] args) => handle.EvaluateFunctionAsync<T>(script, Unwrap(args));
+        public Task<T> EvaluateFunctionAsync<T>(string script) => handle.EvaluateFunctionAsync<T>(script);
 
         public Task<string> GetAttributeAsync(string name) => handle.EvaluateFunctionAsync<string>("(e, n) => e.getAttribute(n)", name);
     }
